@@ -1285,6 +1285,7 @@ public class Player
 	
 	public void BanAction()
 	{
+		Globals.isCracked = true;
 	}
 	
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// One quest flag's value.
+/// </summary>
+public class QuestFlag
+{
+	public int intValue;
+}
