@@ -215,9 +215,9 @@ public class BoyfriendScene: MonoBehaviour
 		
 		else if (apparentExp < currentBf.flirtExp)
 		{
-			// Capped at maxFlirtExp so the last step lands exactly on max and the completion
-			// branch above runs.
-			apparentExp = Mathf.Min(currentBf.maxFlirtExp, apparentExp + 10);
+			// Capped at the date's exp so the meter stops at the new value, and at maxFlirtExp so
+			// the last step lands exactly on max and the completion branch above runs.
+			apparentExp = Mathf.Min(Mathf.Min(currentBf.maxFlirtExp, currentBf.flirtExp), apparentExp + 10);
 			yield return new WaitForSeconds(0.01f);
 			StartCoroutine(UpdateFlirtBarRoutine());
 		}
@@ -399,7 +399,7 @@ public class BoyfriendScene: MonoBehaviour
 		// first slot to the movie ad right away.
 		checkFlirtType1 ();
 
-		if (currentBf.flirtExp == 0) {
+		if (currentBf.flirtExp >= currentBf.maxFlirtExp) {
 			System.Collections.Hashtable flirtEndStateParam = new System.Collections.Hashtable();
 			flirtEndStateParam["End"] = currentBf.boyfriendName;
 			MunerisManager.SharedManager.LogFlurryEventWithParams(MunerisManager.FlurryEvent.BF_Flirt_State, flirtEndStateParam);

@@ -27,13 +27,21 @@ public static class Game
 		ConsoleHost.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid()));
 	}
 
+	/// <summary>
+	/// Runs the host's commands; returns what they print and what the game logs meanwhile.
+	/// </summary>
 	public static string Run(params string[] commands)
 	{
-		string output = string.Empty;
-		foreach (string command in commands)
-		{
-			output += ConsoleHost.Execute(command);
-		}
-		return output;
+		return Capture(() => Array.ForEach(commands, c => Console.Write(ConsoleHost.Execute(c))));
+	}
+
+	public static string Capture(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		action();
+		Console.SetOut(console);
+		return output.ToString();
 	}
 }
