@@ -16,10 +16,8 @@ public class CameraShift : MonoBehaviour {
 	private void SetVanishingPoint(Camera cam, Vector2 perspectiveOffset) {
 		Matrix4x4 m = cam.projectionMatrix;
 		
-		// m[0,0] is 2n/width, so this expression divides near by the width term; the result is
-		// named height, and the next line swaps the two the same way.
-		float frustumHeight = 2.0f * cam.nearClipPlane / m[0,0];
-		float frustumWidth = 2.0f * cam.nearClipPlane / m[1,1];
+		float frustumHeight = 2.0f * cam.nearClipPlane / m[1,1];
+		float frustumWidth = 2.0f * cam.nearClipPlane / m[0,0];
 		
 		// The offset is in near-plane units, subtracted from both edges so the frustum keeps its
 		// size and only moves.
