@@ -26,8 +26,8 @@ public static class ConsoleHost
 		Host.levels[Scenes.LOADING] = () => Make("LoadingScene", null).AddComponent<LoadingScene>();
 		Host.levels[Scenes.BOYFRIEND] = BuildBoyfriend;
 		Host.levels["BoyfriendList"] = () => Make("ScrollPanel", null).AddComponent<BoyfriendScrollListManager>();
-		Host.levels["Closet"] = () => BuildCategory(Make("ScrollPanelGroup", null).AddComponent<ClosetScrollListManager>());
-		Host.levels["Shop"] = () => BuildCategory(Make("ScrollPanelGroup", null).AddComponent<ShopScrollListManager>());
+		Host.levels["Closet"] = () => BuildCategoryIcon(Make<ClosetScrollListManager>("ScrollPanelGroup", null));
+		Host.levels["Shop"] = () => BuildCategoryIcon(Make<ShopScrollListManager>("ScrollPanelGroup", null));
 		Host.Build(AddResources);
 		Application.LoadLevel(Scenes.LOADING);
 	}
@@ -145,9 +145,12 @@ public static class ConsoleHost
 		}
 	}
 
-	private static void BuildCategory(MonoBehaviour listManager)
+	/// <summary>
+	/// The Closet and the Shop: the level's list manager on ScrollPanelGroup, and a category icon.
+	/// </summary>
+	private static void BuildCategoryIcon(MonoBehaviour listManager)
 	{
-		CategoryScrollListItem icon = Make<CategoryScrollListItem>("CategoryIcon", null);
+		CategoryScrollListItem icon = Make<CategoryScrollListItem>("CategoryIcon", listManager.gameObject);
 		icon.gameObject.AddComponent<UISprite>();
 		icon.category = new ItemCategory { iconSpriteName = "category_tops" };
 	}
