@@ -33,7 +33,8 @@ namespace UnityEngine
 			frameCount++;
 			Time.time = frameCount * frameTime;
 			Time.deltaTime = frameTime;
-			foreach (Behaviour b in Live())
+			List<Behaviour> live = Live();
+			foreach (Behaviour b in live)
 			{
 				if (!b.started && Alive(b))
 				{
@@ -45,7 +46,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (Behaviour b in Live())
+			foreach (Behaviour b in live)
 			{
 				if (Alive(b))
 				{
