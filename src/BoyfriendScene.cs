@@ -46,7 +46,7 @@ public class BoyfriendScene: MonoBehaviour
 	private bool menuOn = false;
 	private int apparentExp = 0;
 	
-	private Vector3 t;
+	private Vector3 heartPosition;
 
 	private bool isShowingMovieTicket = false;
 	private bool isMovieVideoLoaded = false;
@@ -200,10 +200,10 @@ public class BoyfriendScene: MonoBehaviour
 		flirtHeart.spriteName = "loveBar_heart_" + heartNo;
 		flirtHeart.MakePixelPerfect();
 
-		t = heartScaleTweener.transform.localPosition;
+		heartPosition = heartScaleTweener.transform.localPosition;
 		// The heart rises from y -380 when empty to 0 when full; 0.5 puts it at -190.
-		t.y = Mathf.Lerp(-380, 0, proportion);
-		heartScaleTweener.transform.localPosition = t;
+		heartPosition.y = Mathf.Lerp(-380, 0, proportion);
+		heartScaleTweener.transform.localPosition = heartPosition;
 		
 		// Reaching max sets this boyfriend as the current one and plays the completion sequence.
 		// The flirt buttons and leaving the scene are refused from then on.
@@ -278,7 +278,7 @@ public class BoyfriendScene: MonoBehaviour
 		}
 	}
 
-	public void Shownu () {
+	public void ShowFlirtMenu () {
 		this.toggler.SetActive(true);
 		this.flirtTrigger.SetActive(false);
 		this.menuOn = true;
@@ -378,20 +378,20 @@ public class BoyfriendScene: MonoBehaviour
 		switch(flirtType)
 		{
 		case FlirtType.energy:
-			currentBf.flirtExp += Mathf.CeilToInt(currentBf.maxFlirtExp / (int)currentBf.flirtRepeat[0]);
+			currentBf.flirtExp += Mathf.CeilToInt(currentBf.maxFlirtExp / currentBf.flirtRepeat[0]);
 			Globals.mainPlayer.GainEnergy(-currentBf.flirtCost[0]);
 			break;
 		case FlirtType.coin:
-			currentBf.flirtExp += Mathf.CeilToInt(currentBf.maxFlirtExp / (int)currentBf.flirtRepeat[1]);
+			currentBf.flirtExp += Mathf.CeilToInt(currentBf.maxFlirtExp / currentBf.flirtRepeat[1]);
 			Globals.mainPlayer.GainCoins(-currentBf.flirtCost[1]);
 			break;
 		case FlirtType.gem:
-			currentBf.flirtExp += Mathf.CeilToInt(currentBf.maxFlirtExp / (int)currentBf.flirtRepeat[2]);
+			currentBf.flirtExp += Mathf.CeilToInt(currentBf.maxFlirtExp / currentBf.flirtRepeat[2]);
 			Globals.mainPlayer.GainGems(-currentBf.flirtCost[2]);
 			break;
 		case FlirtType.movie:
 			// The movie flirt uses the gem repeat count and costs nothing.
-			currentBf.flirtExp += Mathf.CeilToInt(currentBf.maxFlirtExp / (int)currentBf.flirtRepeat[2]);
+			currentBf.flirtExp += Mathf.CeilToInt(currentBf.maxFlirtExp / currentBf.flirtRepeat[2]);
 			break;
 		}
 

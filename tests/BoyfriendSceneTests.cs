@@ -109,7 +109,7 @@ public class BoyfriendSceneTests
 		Assert.Equal(-300, menu.localPosition.y);
 		Game.Run("tap BoyfriendScene ToggleFlirtMenu", "wait 0.5");
 		Assert.Equal(-600 - (1138 - 960) / 2f, menu.localPosition.y);
-		Game.Run("tap BoyfriendScene Shownu", "wait 0.5");
+		Game.Run("tap BoyfriendScene ShowFlirtMenu", "wait 0.5");
 		Assert.Equal(-300, menu.localPosition.y);
 		Assert.Null(GameObject.Find("FlirtTrigger"));
 		Assert.NotNull(GameObject.Find("Toggler"));
