@@ -620,8 +620,7 @@ public class Player
 		
 		// The date parts are joined with '-' in year-month-day-hour-minute-second order, which the
 		// timeStamp branch of Load expects when it splits on '-' and reads six fields.
-		DateTime now = DateTime.UtcNow;
-		timeStamp = now;
+		timeStamp = DateTime.UtcNow;
 		DateTime t = DateTime.UtcNow;
 		DatabaseManager.SharedManager.Save(
 			"UPDATE PlayerMeta SET " +
@@ -850,8 +849,8 @@ public class Player
 			{
 				// Expects exactly "x|y" with integer parts; any other shape throws.
 				minimapPosition = new Vector2(
-					(float)int.Parse(q.GetString("strValue").Split('|')[0]),
-					(float)int.Parse(q.GetString("strValue").Split('|')[1]));
+					int.Parse(q.GetString("strValue").Split('|')[0]),
+					int.Parse(q.GetString("strValue").Split('|')[1]));
 			}
 			else if (metaKey.Equals("dlcVersion"))
 			{
@@ -892,19 +891,19 @@ public class Player
 					if (q.GetString("strValue").Contains("-"))
 					{
 						Globals.visitedGameIds.Clear();
-						string[] sArray = q.GetString("strValue").Split('|');
-						foreach (string s in sArray) {
-							string[] sArray2 = s.Split(',');
-							string[] sArray3 = sArray2[1].Split('-');
+						string[] records = q.GetString("strValue").Split('|');
+						foreach (string record in records) {
+							string[] recordParts = record.Split(',');
+							string[] dateParts = recordParts[1].Split('-');
 							Globals.visitedGameIds.Add(
 								new VisitRecord(
-									sArray2[0],
-									new DateTime(int.Parse(sArray3[0]),
-									int.Parse(sArray3[1]),
-									int.Parse(sArray3[2]),
-									int.Parse(sArray3[3]),
-									int.Parse(sArray3[4]),
-									int.Parse(sArray3[5]))));
+									recordParts[0],
+									new DateTime(int.Parse(dateParts[0]),
+									int.Parse(dateParts[1]),
+									int.Parse(dateParts[2]),
+									int.Parse(dateParts[3]),
+									int.Parse(dateParts[4]),
+									int.Parse(dateParts[5]))));
 						}
 					}
 					else
@@ -923,12 +922,12 @@ public class Player
 				// id must parse as an int or loading throws.
 				if (!q.GetString("strValue").Equals(string.Empty))
 				{
-					string[] id = q.GetString("strValue").Split(',');
+					string[] ids = q.GetString("strValue").Split(',');
 					
 					Quests.currentQuests = new List<Quest>();
-					foreach (string i in id)
+					foreach (string id in ids)
 					{
-						Quests.currentQuests.Add( Quests.GetQuest(int.Parse(i)) );
+						Quests.currentQuests.Add( Quests.GetQuest(int.Parse(id)) );
 					}
 				}
 				else {
